@@ -24,17 +24,17 @@ namespace Belnelia.HYSYS
         /// it before reading any property below, which reflect the last successful state.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60040000)]
-        bool FlashFluid([In] Belnelia.HYSYS.FlashType_enum flashTypeValue, [In] double data1, [In] double data2);
+        bool FlashFluid([In] Belnelia.HYSYS.FlashType_enum flashType, [In] double Out1, [In] double Out2);
         /// <summary>
-        /// Phase uses PhaseType_enum, not PSVFluidPhase_enum; the two enums number phases
+        /// Ptype uses PhaseType_enum, not PSVFluidPhase_enum; the two enums number phases
         /// differently, so values must not be cast across.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60040001)]
-        bool FlashFluidPhase([In] Belnelia.HYSYS.PhaseType_enum Phase, [In] Belnelia.HYSYS.FlashType_enum flashTypeValue, [In] double data1, [In] double data2);
+        bool FlashFluidPhase([In] Belnelia.HYSYS.PhaseType_enum Ptype, [In] Belnelia.HYSYS.FlashType_enum flashType, [In] double Out1, [In] double Out2);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60040002)]
-        bool IsentropicFlash([In] double Pressure);
+        bool IsentropicFlash([In] double Pout);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60040003)]
-        bool IsenthalpicFlash([In] double Pressure);
+        bool IsenthalpicFlash([In] double Pout);
         /// <summary>
         /// Store and Apply calls pair up: a stored set of fractions is only put back onto the fluid
         /// by the matching Apply call, so order matters.
@@ -121,7 +121,7 @@ namespace Belnelia.HYSYS
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60040024), SpecialName]
         double get_ComponentMolecularWeight([In] int pos);
         [SpecialName, DispId(0x60040025), MethodImpl(MethodImplOptions.InternalCall)]
-        double get_Composition([In] int pos);
+        double get_Composition([In] int Position);
         [SpecialName, DispId(0x60040026), MethodImpl(MethodImplOptions.InternalCall)]
         double get_StoredComposition([In] int pos);
         [DispId(0x60040027), SpecialName, MethodImpl(MethodImplOptions.InternalCall)]
@@ -141,6 +141,27 @@ namespace Belnelia.HYSYS
         /// </summary>
         [DispId(0x60040005)]
         object WorkingFluid { [return: MarshalAs(UnmanagedType.IUnknown)] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60040005)] get; }
+    }
+
+    [Guid("4317C64A-0DED-4327-9186-D393CFFE6B7A"), TypeIdentifier]
+    [ComImport]
+    [DefaultMember("name")]
+    public interface PSVEmergScenario2 : _IViewable
+    {
+        [DispId(0)]
+        string name { [MethodImpl(MethodImplOptions.InternalCall), DispId(0)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(0x60040005)]
+        PSVFluid WorkingFluid { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60040005)] get; }
+    }
+
+    [TypeIdentifier("DFC1C58B-AE9F-11CF-8EB2-0020AF119B90", "Belnelia.HYSYS.FlashType_enum")]
+    public enum FlashType_enum
+    {
+        ftTPFlash = 0,
+        ftPHFlash = 1,
+        ftPSFlash = 2,
+        ftPVFlash = 3,
+        ftTVFlash = 4
     }
 
     /// <summary>
@@ -184,5 +205,10 @@ namespace Belnelia.HYSYS
     {
         [DispId(0)]
         string name { [MethodImpl(MethodImplOptions.InternalCall), DispId(0)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+    }
+
+    [Guid("6A261274-992D-4672-8F79-2D4FE43F4641"), TypeIdentifier, ComImport]
+    public interface _IRoot
+    {
     }
 }

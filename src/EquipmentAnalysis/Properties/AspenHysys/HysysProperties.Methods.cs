@@ -721,7 +721,7 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
         /// </summary>
         public bool StoreFireFractions(FluidPhaseSelection selectedPhase = FluidPhaseSelection.fpUsedSetting)
         {
-            return _refFluid.StoreFireFractions(selectedPhase);
+            return _refFluid.StoreFireFractions((PSVFluidPhase_enum)selectedPhase);
         }
 
         public bool StoreOverallFractions()

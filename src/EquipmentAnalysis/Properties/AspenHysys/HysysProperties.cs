@@ -52,7 +52,7 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
             if (refTankedScenario != null)
             {
                 _refTank = refTankedScenario;
-                _refFluid = _refTank.WorkingFluid;
+                _refFluid = (PSVFluid)_refTank.WorkingFluid;
                 return;
             }
 
@@ -72,17 +72,17 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
         {
             if (_refFluid != null)
             {
-                Marshal.ReleaseComObject(_refFluid);
+                if (Marshal.IsComObject(_refFluid)) Marshal.ReleaseComObject(_refFluid);
             }
 
             if (_refScenario != null)
             {
-                Marshal.ReleaseComObject(_refScenario);
+                if (Marshal.IsComObject(_refScenario)) Marshal.ReleaseComObject(_refScenario);
             }
 
             if (_refTank != null)
             {
-                Marshal.ReleaseComObject(_refTank);
+                if (Marshal.IsComObject(_refTank)) Marshal.ReleaseComObject(_refTank);
             }
 
             _refFluid = null;
