@@ -14,7 +14,7 @@ namespace SimulatorStandIn
 
     public enum FluidPhase { fpVapour = 0, fpFeed = 3, fpMixedLiquid = 4 }
 
-    public enum PhaseType { ptVapourPhase = 0, ptCombinedLiquidPhase = 3 }
+    public enum PhaseType { ptVapourPhase = 0 }
 
     public class PhaseData
     {
