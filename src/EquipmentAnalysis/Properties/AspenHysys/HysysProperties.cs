@@ -40,18 +40,18 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
 
             // An emergency scenario is tried before a storage tank. Only one of _refScenario or
             // _refTank is ever set, and _refFluid always comes from whichever one matched.
-            PSVEmergScenario2 refResumingScenario = dispResult.Result as PSVEmergScenario2;
-            if (refResumingScenario != null)
+            PSVEmergScenario2 scenario = dispResult.Result as PSVEmergScenario2;
+            if (scenario != null)
             {
-                _refScenario = refResumingScenario;
+                _refScenario = scenario;
                 _refFluid = _refScenario.WorkingFluid;
                 return;
             }
 
-            PSVStorageTank refTankedScenario = dispResult.Result as PSVStorageTank;
-            if (refTankedScenario != null)
+            PSVStorageTank tank = dispResult.Result as PSVStorageTank;
+            if (tank != null)
             {
-                _refTank = refTankedScenario;
+                _refTank = tank;
                 _refFluid = (PSVFluid)_refTank.WorkingFluid;
                 return;
             }
