@@ -394,14 +394,14 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
             if (double.IsNaN(pout))
                 return false;
 
-            bool b = _refFluid.IsenthalpicFlash(Pout: pout);
+            bool succeeded = _refFluid.IsenthalpicFlash(Pout: pout);
 
-            if (b)
+            if (succeeded)
             {
                 _lastFlashSucceeded = true;
             }
 
-            return b;
+            return succeeded;
         }
 
         /// <summary>
@@ -416,14 +416,14 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
             if (double.IsNaN(pout))
                 return false;
 
-            bool b = _refFluid.IsentropicFlash(Pout: pout);
+            bool succeeded = _refFluid.IsentropicFlash(Pout: pout);
 
-            if (b)
+            if (succeeded)
             {
                 _lastFlashSucceeded = true;
             }
 
-            return b;
+            return succeeded;
         }
 
         public bool IsentropicFlashFire(double pout)
@@ -442,14 +442,14 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
 
             // The success flag follows the simulator's own return value, and this method passes
             // that value back unchanged.
-            bool b = _refFluid.FlashFluid(flashType: FlashType_enum.ftPHFlash, Out1: pout, Out2: h);
+            bool succeeded = _refFluid.FlashFluid(flashType: FlashType_enum.ftPHFlash, Out1: pout, Out2: h);
 
-            if (b)
+            if (succeeded)
             {
                 _lastFlashSucceeded = true;
             }
 
-            return b;
+            return succeeded;
         }
 
         public bool PHFlashLiquid(double P, double H)
@@ -460,14 +460,14 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
                 return false;
 
             // Flashes only the combined-liquid phase rather than the whole fluid.
-            bool b = _refFluid.FlashFluidPhase(Ptype: ptCombinedLiquidPhase, flashType: FlashType_enum.ftPHFlash, Out1: P, Out2: H);
+            bool succeeded = _refFluid.FlashFluidPhase(Ptype: ptCombinedLiquidPhase, flashType: FlashType_enum.ftPHFlash, Out1: P, Out2: H);
 
-            if (b)
+            if (succeeded)
             {
                 _lastFlashSucceeded = true;
             }
 
-            return b;
+            return succeeded;
         }
 
         public bool PHFlashOverall(double P, double H)
@@ -483,14 +483,14 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
                 return false;
 
             // Flashes only the vapour phase rather than the whole fluid.
-            bool b = _refFluid.FlashFluidPhase(Ptype: ptVapourPhase, flashType: FlashType_enum.ftPHFlash, Out1: P, Out2: H);
+            bool succeeded = _refFluid.FlashFluidPhase(Ptype: ptVapourPhase, flashType: FlashType_enum.ftPHFlash, Out1: P, Out2: H);
 
-            if (b)
+            if (succeeded)
             {
                 _lastFlashSucceeded = true;
             }
 
-            return b;
+            return succeeded;
         }
 
         public bool PSFlash(double pout, double s)
@@ -500,14 +500,14 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
             if (double.IsNaN(pout) || double.IsNaN(s))
                 return false;
 
-            bool b = _refFluid.FlashFluid(flashType: FlashType_enum.ftPSFlash, Out1: pout, Out2: s);
+            bool succeeded = _refFluid.FlashFluid(flashType: FlashType_enum.ftPSFlash, Out1: pout, Out2: s);
 
-            if (b)
+            if (succeeded)
             {
                 _lastFlashSucceeded = true;
             }
 
-            return b;
+            return succeeded;
         }
 
         public bool PSFlashOverall(double P, double S)
@@ -522,14 +522,14 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
             if (double.IsNaN(P) || double.IsNaN(Vf))
                 return false;
            
-            bool b = _refFluid.FlashFluid(flashType: FlashType_enum.ftPVFlash, Out1: P, Out2: Vf);
+            bool succeeded = _refFluid.FlashFluid(flashType: FlashType_enum.ftPVFlash, Out1: P, Out2: Vf);
 
-            if (b)
+            if (succeeded)
             {
                 _lastFlashSucceeded = true;
             }
 
-            return b;
+            return succeeded;
         }
 
         public bool PVFlashFire(double P, double VF)
@@ -551,14 +551,14 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
             if (double.IsNaN(P) || double.IsNaN(VF))
                 return false;
 
-            bool b = _refFluid.FlashFluidPhase(Ptype: ptCombinedLiquidPhase, flashType: FlashType_enum.ftPVFlash, Out1: P, Out2: VF);
+            bool succeeded = _refFluid.FlashFluidPhase(Ptype: ptCombinedLiquidPhase, flashType: FlashType_enum.ftPVFlash, Out1: P, Out2: VF);
 
-            if (b)
+            if (succeeded)
             {
                 _lastFlashSucceeded = true;
             }
 
-            return b;
+            return succeeded;
         }
 
         public bool PVFlashOverall(double P, double VF)
@@ -573,14 +573,14 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
             if (double.IsNaN(P) || double.IsNaN(VF))
                 return false;
 
-            bool b = _refFluid.FlashFluidPhase(Ptype: ptVapourPhase, flashType: FlashType_enum.ftPVFlash, Out1: P, Out2: VF);
+            bool succeeded = _refFluid.FlashFluidPhase(Ptype: ptVapourPhase, flashType: FlashType_enum.ftPVFlash, Out1: P, Out2: VF);
 
-            if (b)
+            if (succeeded)
             {
                 _lastFlashSucceeded = true;
             }
 
-            return b;
+            return succeeded;
         }
 
         public bool TPFlash(double t, double p)
@@ -590,14 +590,14 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
             if (double.IsNaN(t) || double.IsNaN(p))
                 return false;
 
-            bool b = _refFluid.FlashFluid(flashType: FlashType_enum.ftTPFlash, Out1: t, Out2: p);
+            bool succeeded = _refFluid.FlashFluid(flashType: FlashType_enum.ftTPFlash, Out1: t, Out2: p);
 
-            if (b)
+            if (succeeded)
             {
                 _lastFlashSucceeded = true;
             }
 
-            return b;
+            return succeeded;
         }
 
         public bool TPFlashFire(double t, double p)
@@ -618,14 +618,14 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
             if (double.IsNaN(T) || double.IsNaN(P))
                 return false;
 
-            bool b = _refFluid.FlashFluidPhase(Ptype: ptCombinedLiquidPhase, flashType: FlashType_enum.ftTPFlash, Out1: T, Out2: P);
+            bool succeeded = _refFluid.FlashFluidPhase(Ptype: ptCombinedLiquidPhase, flashType: FlashType_enum.ftTPFlash, Out1: T, Out2: P);
 
-            if (b)
+            if (succeeded)
             {
                 _lastFlashSucceeded = true;
             }
 
-            return b;
+            return succeeded;
         }
 
         public bool TPFlashOverall(double T, double P)
@@ -640,14 +640,14 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
             if (double.IsNaN(T) || double.IsNaN(P))
                 return false;
 
-            bool b = _refFluid.FlashFluidPhase(Ptype: ptVapourPhase, flashType: FlashType_enum.ftTPFlash, Out1: T, Out2: P);
+            bool succeeded = _refFluid.FlashFluidPhase(Ptype: ptVapourPhase, flashType: FlashType_enum.ftTPFlash, Out1: T, Out2: P);
 
-            if (b)
+            if (succeeded)
             {
                 _lastFlashSucceeded = true;
             }
 
-            return b;
+            return succeeded;
         }
 
         public bool TVFlash(double t, double Vf)
@@ -657,14 +657,14 @@ namespace BelneLia.EquipmentAnalysis.Properties.AspenHysys
             if (double.IsNaN(t) || double.IsNaN(Vf))
                 return false;
 
-            bool b = _refFluid.FlashFluid(flashType: FlashType_enum.ftTVFlash, Out1: t, Out2: Vf);
+            bool succeeded = _refFluid.FlashFluid(flashType: FlashType_enum.ftTVFlash, Out1: t, Out2: Vf);
 
-            if (b)
+            if (succeeded)
             {
                 _lastFlashSucceeded = true;
             }
 
-            return b;
+            return succeeded;
         }
 
         public bool TVFlashOverall(double T, double VF)
