@@ -18,10 +18,10 @@ public class HysysPropertiesTests
         CxsCaseHelper.MyDataProvider = _case;
     }
 
-    static PhaseData Phase(int b) => new PhaseData
+    static PhaseData Phase(int offset) => new PhaseData
     {
-        Density = b + 1, Enthalpy = b + 2, Entropy = b + 3, HeatCapacity = b + 4, MolecularWeight = b + 5,
-        Viscosity = b + 6, TrueCriticalPressure = b + 7, PseudoCriticalPressure = b + 8, MassFraction = b + 9,
+        Density = offset + 1, Enthalpy = offset + 2, Entropy = offset + 3, HeatCapacity = offset + 4, MolecularWeight = offset + 5,
+        Viscosity = offset + 6, TrueCriticalPressure = offset + 7, PseudoCriticalPressure = offset + 8, MassFraction = offset + 9,
     };
 
     /// <summary>
@@ -255,7 +255,7 @@ public class HysysPropertiesTests
         PSVFluid rebound = NewFluid(56);
         rebound.SetLiquidVaporRatio(0.9);
         _case.Nodes["Case.Relief"] = new PSVEmergScenario2 { name = "Relief", WorkingFluid = rebound };
-        ((IPPPFluid)hp).ReinitializeFluid();
+        hp.ReinitializeFluid();
         Assert.Equal((56.0, 0.25), (hp.SaturationPressure(), rebound.VaporFraction));
     }
 
